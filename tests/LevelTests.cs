@@ -34,9 +34,7 @@ public class LevelTests
 		Assert.False (Shown ("Tutorial"));
 		Play.Menu ();
 		PlayerPrefs.SetInt ("UIcheck", 6);
-		Play.Levels ();
-		Play.Click ("Level1");
-		Engine.Run (5);
+		Play.Enter ();
 		Assert.False (Shown ("Tutorial"));
 		Assert.True (Shown ("Pause"));
 	}
@@ -141,9 +139,7 @@ public class LevelTests
 	{
 		Play.Menu ();
 		PlayerPrefs.SetInt ("Coin", 60);
-		Play.Levels ();
-		Play.Click ("Level1");
-		Engine.Run (5);
+		Play.Enter ();
 		Play.Drive (GameObject.Find ("trolly_hitch"));
 		for (int i = 0; i < 3; i++)
 			Play.Crash ();

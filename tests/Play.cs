@@ -47,6 +47,12 @@ static class Play
 	public static void Level (int n = 1, float wait = 5)
 	{
 		Menu ();
+		Enter (n, wait);
+	}
+
+	// From the main menu into level n with car 1, as the newest level reached.
+	public static void Enter (int n = 1, float wait = 5)
+	{
 		PlayerPrefs.SetInt ("Car1Level", n - 1);
 		Levels ();
 		if (n > 10)

@@ -282,10 +282,12 @@ namespace UnityEngine
 
 		static string Get (string key, char type) => Saved.TryGetValue (key, out string v) && v [0] == type ? v.Substring (2) : null;
 
+		static void Save () => System.IO.File.WriteAllLines (Path, Saved.Select (p => p.Key + "\t" + p.Value));
+
 		static void Set (string key, char type, string value)
 		{
 			Saved [key] = type + ":" + value;
-			System.IO.File.WriteAllLines (Path, Saved.Select (p => p.Key + "\t" + p.Value));
+			Save ();
 		}
 
 		public static int GetInt (string key) => int.Parse (Get (key, 'i') ?? "0");
@@ -298,7 +300,7 @@ namespace UnityEngine
 		public static void DeleteAll ()
 		{
 			Saved.Clear ();
-			System.IO.File.WriteAllLines (Path, new string[0]);
+			Save ();
 		}
 	}
 }
