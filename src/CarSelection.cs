@@ -200,17 +200,17 @@ public class CarSelection : MonoBehaviour
 			CostText[2].SetActive(false);
 		} else {
 
-			// The cost labels are switched on only for car 2, and all three labels always show
-			// price[2].
+			// The cost labels are switched on only for car 2, and all three labels show the
+			// shown car's price.
 			if(carNumber==2)
 			{
 				CostText[0].SetActive(true);
 				CostText[1].SetActive(true);
 				CostText[2].SetActive(true);
 			}
-			CostText[0].GetComponent<TextMesh>().text = price [2] + "";
-			CostText[1].GetComponent<TextMesh>().text = price [2] + "";
-			CostText[2].GetComponent<TextMesh>().text = price [2] + "";
+			CostText[0].GetComponent<TextMesh>().text = price [carNumber] + "";
+			CostText[1].GetComponent<TextMesh>().text = price [carNumber] + "";
+			CostText[2].GetComponent<TextMesh>().text = price [carNumber] + "";
 			lockIcon [0].enabled = true;
 			buy.interactable = true;
 			buy.image.enabled = true;

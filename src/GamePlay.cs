@@ -195,7 +195,7 @@ public class GamePlay : MonoBehaviour
     public void coinCollect()
     {
         totalCoin += 100;
-        int temp = PlayerPrefs.GetInt("Coin") + totalCoin;
+        int temp = PlayerPrefs.GetInt("Coin") + 100;
         PlayerPrefs.SetInt("Coin", temp);
         updateStatus();
     }
@@ -451,7 +451,7 @@ public class GamePlay : MonoBehaviour
             updateStatus();
             tempObj = new[] { 5, 9 };
             SetActiveItem(tempObj);
-            lastUi = 5;
+            lastUi = 9;
         }
         
     }
@@ -599,7 +599,6 @@ public class GamePlay : MonoBehaviour
         lastUi = 4;
         SetActiveItem(tempObj);
         saveScore(2);
-        StartCoroutine(showScore());
       
         Ad.ShowInterstitial();
 

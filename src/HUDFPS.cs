@@ -50,7 +50,7 @@ public class HUDFPS : MonoBehaviour
 						// display two fractional digits (f2 format)
 						float fps = accum/frames;
 						string format = System.String.Format("{0:F2} FPS",fps);
-						fpsText.text = System.String.Empty;
+						fpsText.text = format;
 				
 				// Each interval above 40 FPS counts up, and at 10 such intervals "fps" is stored
 				// as 1. Any interval below 40 counts down and stores 0, so the counter can reach

@@ -65,6 +65,8 @@ public class LevelTests
 		Assert.False (Engine.Click ("ditachTrolly"));
 		Play.Drive (GameObject.Find ("trolly_hitch"));
 		Assert.Equal ("P : 1", Play.Text ("parking_txt"));
+		Play.Drive (GamePlay.parkingBG.transform.parent.gameObject);
+		Assert.Equal (200, PlayerPrefs.GetInt ("Coin"));
 	}
 
 	[Fact]
@@ -250,7 +252,7 @@ public class LevelTests
 		Assert.Equal (0, PlayerPrefs.GetInt ("fps"));
 		Engine.Run (2);
 		Assert.Equal (1, PlayerPrefs.GetInt ("fps"));
-		Assert.Contains ("FPS: text \"\" green", Play.Screen);
+		Assert.Contains ("FPS: text \"50.00 FPS\" green", Play.Screen);
 	}
 
 	[Fact]

@@ -121,7 +121,9 @@ public class MenuTests
 		Assert.Contains ("Buy_bttn: pressable; image shown", Play.Screen);
 		Assert.Contains ("lockIcon: image shown", Play.Screen);
 		Assert.Contains ("CostText0: text \"10000\"", Play.Screen);
-		for (int i = 0; i < 3; i++)
+		Play.Click ("right_bttn");
+		Assert.Contains ("CostText0: text \"20000\"", Play.Screen);
+		for (int i = 0; i < 2; i++)
 			Play.Click ("right_bttn");
 		Assert.Equal (4, CarSelection.carNumber);
 		for (int i = 0; i < 4; i++)
