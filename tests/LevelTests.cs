@@ -54,10 +54,11 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Parking_while_towing_counts_and_detaching_pays_and_shows_the_next_trolley ()
+	public void Parking_while_towing_counts_only_on_the_highlighted_area_and_each_parked_trolley_pays_100 ()
 	{
 		Play.Level (8);
 		Play.Park ();
+		GameObject parked = GameObject.Find ("parking_area(Clone)");
 		Assert.Equal (Color.green, GameObject.Find ("parking_bg").GetComponent<Renderer> ().material.color);
 		Assert.Equal ("P : 2", Play.Text ("parking_txt"));
 		Play.Click ("ditachTrolly");
@@ -65,22 +66,11 @@ public class LevelTests
 		Assert.False (Engine.Click ("ditachTrolly"));
 		Play.Drive (GameObject.Find ("trolly_hitch"));
 		Assert.Equal ("P : 1", Play.Text ("parking_txt"));
-		Play.Drive (GamePlay.parkingBG.transform.parent.gameObject);
-		Assert.Equal (200, PlayerPrefs.GetInt ("Coin"));
-	}
-
-	[Fact]
-	public void Only_the_highlighted_area_counts ()
-	{
-		Play.Level (8);
-		Play.Park ();
-		GameObject parked = GameObject.Find ("parking_area(Clone)");
-		Play.Click ("ditachTrolly");
-		Play.Drive (GameObject.Find ("trolly_hitch"));
 		Play.Drive (parked);
 		Assert.Equal ("P : 1", Play.Text ("parking_txt"));
 		Play.Drive (GamePlay.parkingBG.transform.parent.gameObject);
 		Assert.Equal ("P : 0", Play.Text ("parking_txt"));
+		Assert.Equal (200, PlayerPrefs.GetInt ("Coin"));
 	}
 
 	[Fact]
