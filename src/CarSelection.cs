@@ -23,7 +23,7 @@ public class CarSelection : MonoBehaviour
 	private int[] iconOnOff = {0, 1,1, 1, 1 };
 	private int totalCoins ;
 	/// <summary>
-	/// The price of car n is price[n]. Cars 1 and 2 cost 0, 10000 and 20000, car 4 costs 30000.
+	/// The price of car n is price[n]. Car 1 costs 0, car 2 10000, car 3 20000 and car 4 30000.
 	/// </summary>
 	int[] price = { 0, 0,10000, 20000, 30000 };
 
@@ -44,14 +44,10 @@ public class CarSelection : MonoBehaviour
 
 		totalCoins = PlayerPrefs.GetInt ("Coin");
 
-		int num1 = PlayerPrefs.GetInt("car1");
-		int num2 = PlayerPrefs.GetInt("car2");
-		int num3 = PlayerPrefs.GetInt("car3");
-		int num4 = PlayerPrefs.GetInt("car4");
-		iconOnOff[1] = num1;
-		iconOnOff[2] = num2;
-		iconOnOff[3] = num3;
-		iconOnOff[4] = num4;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1");
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
+		iconOnOff[4] = PlayerPrefs.GetInt("car4");
 
 		carButton1 = GameObject.Find ("bus_1").GetComponent<Button> ();
 		carButton2 = GameObject.Find ("bus_2").GetComponent<Button> ();
@@ -182,14 +178,10 @@ public class CarSelection : MonoBehaviour
 	{
 		// Any change of car hides the "insufficient" panel again.
 		insufficient.transform.parent.gameObject.SetActive (false);
-		int num1 = PlayerPrefs.GetInt("car1");
-		int num2 = PlayerPrefs.GetInt("car2");
-		int num3 = PlayerPrefs.GetInt("car3");
-		int num4 = PlayerPrefs.GetInt("car4");
-		iconOnOff[1] = num1;
-		iconOnOff[2] = num2;
-		iconOnOff[3] = num3;
-		iconOnOff[4] = num4;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1");
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
+		iconOnOff[4] = PlayerPrefs.GetInt("car4");
 		// Ownership is re-read from PlayerPrefs so a purchase unlocks at once.
 		if (iconOnOff [carNumber] == 1) {
 			lockIcon [0].enabled = false;

@@ -33,7 +33,6 @@ public class GamePlay : MonoBehaviour
     public Text ditachButtonTxt;
     int levelname;
 
-    int[] tempObj;
     int[] totalEnemy = { 3, 3, 3, 3, 3, 3, 3, 5, 5, 5, 5, 5, 5, 5, 7, 7, 7, 7, 9, 9 };
     [HideInInspector]
     public int CarNumber;
@@ -70,7 +69,7 @@ public class GamePlay : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Ad = (AD)this.GetComponent(typeof(AD));
+        Ad = GetComponent<AD>();
         GameStart = false;
         Time.timeScale = 1;
         sceneLoaded = false;
@@ -93,8 +92,7 @@ public class GamePlay : MonoBehaviour
             RandomAd.AdLoaded = false;
             if (!UI[8].activeSelf)
             {
-                tempObj = new[] { 8 };
-                SetActiveItem(tempObj);
+                SetActiveItem(new[] { 8 });
                 Time.timeScale = 0;
             }
             else
@@ -102,13 +100,11 @@ public class GamePlay : MonoBehaviour
                 Time.timeScale = 1;
                 if (lastUi==9)
                 {
-                    tempObj = new[] { 5,9 };
-                    SetActiveItem(tempObj);
+                    SetActiveItem(new[] { 5,9 });
                 }
                 else
                 {
-                    tempObj = new[] { lastUi };
-                    SetActiveItem(tempObj);
+                    SetActiveItem(new[] { lastUi });
                 }
                 
             }
@@ -121,8 +117,7 @@ public class GamePlay : MonoBehaviour
         loadCar();
         loadGameAssets();
         
-        tempObj = new[] { 6 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 6 });
        
         lastUi = 6;
         yield return new WaitForSeconds(1f);
@@ -147,16 +142,14 @@ public class GamePlay : MonoBehaviour
         updateStatus();
         if (currentlevel==1 && uicheck<=5)
         {
-            tempObj = new[] { 5,9,10 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 5,9,10 });
             tutorial();
         }
         
         
         else
         {
-            tempObj = new[] { 5,9};
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 5,9});
             lastUi = 9;
         }
         
@@ -188,8 +181,7 @@ public class GamePlay : MonoBehaviour
     public void hideTutorial()
     {
         PlayerPrefs.SetInt("UIcheck",PlayerPrefs.GetInt("UIcheck")+1);
-        tempObj = new[] { 5, 9 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 5, 9 });
         lastUi = 9;
     }
     public void coinCollect()
@@ -228,8 +220,7 @@ public class GamePlay : MonoBehaviour
             coinCollect();
             arrow.transform.localPosition = new Vector3(0, 2.5f, 0);
             arrow.transform.localScale = new Vector3(.3f, .3f, .3f);
-            tempObj = new[] { 5,9 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 5,9 });
             lastUi = 9;
             ditachButton.interactable = false;
             ditachButtonTxt.enabled = false;
@@ -376,13 +367,11 @@ public class GamePlay : MonoBehaviour
 
          if (lastUi == 9)
         {
-            tempObj = new[] { 5, 9 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 5, 9 });
         }
          else
         {
-            tempObj = new[] { lastUi };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { lastUi });
         }
         
     }
@@ -394,15 +383,13 @@ public class GamePlay : MonoBehaviour
     public void updateStatus()
     {
         Coin_txt.text = PlayerPrefs.GetInt("Coin") + "";
-        PText.text = "Life : " + (life);
-        parking_txt.text = "P : " + (ParkingAreaLeft - 0);
-        string st = "LEVEL : " + currentlevel;
-        Distance_Text.text = st;
+        PText.text = "Life : " + life;
+        parking_txt.text = "P : " + ParkingAreaLeft;
+        Distance_Text.text = "LEVEL : " + currentlevel;
     }
     public void enemyDown()
     {
-        tempObj = new[] { 5 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 5 });
         lastUi = 5;
 
         ditachButton.interactable = true;
@@ -433,8 +420,7 @@ public class GamePlay : MonoBehaviour
         CollisionSprite.enabled = false;
         if (life <= 0 && PlayerPrefs.GetInt("Coin")>=50)
         {
-            tempObj = new[] { 11 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 11 });
             lastUi = 11;
         }
         else if (life <= 0)
@@ -449,8 +435,7 @@ public class GamePlay : MonoBehaviour
             int temp = PlayerPrefs.GetInt("Coin");
             PlayerPrefs.SetInt("Coin",temp - 50);
             updateStatus();
-            tempObj = new[] { 5, 9 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 5, 9 });
             lastUi = 9;
         }
         
@@ -496,15 +481,13 @@ public class GamePlay : MonoBehaviour
         RandomAd.AdLoaded = false;
         Debug.Log("Pause");
         Time.timeScale = 0;
-        tempObj = new[] { 3 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 3 });
         lastUi = 3;
     }
     public void Resume()
     {
         Time.timeScale = 1;
-        tempObj = new[] { 5,9 };
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 5,9 });
         lastUi = 9;
         Ad.RequestInterstitial();
     }
@@ -573,14 +556,12 @@ public class GamePlay : MonoBehaviour
         }
         if (currentlevel==20)
         {
-            tempObj = new[] { 2 };
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 2 });
             lastUi = 2;
         }
         else
         {
-            tempObj = new int[1];
-            SetActiveItem(tempObj);
+            SetActiveItem(new[] { 0 });
             lastUi = 0;
         }
         
@@ -595,9 +576,8 @@ public class GamePlay : MonoBehaviour
         if (GameStart == false)
             return;
         GameStart = false;
-        tempObj = new[] { 4 };
         lastUi = 4;
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 4 });
         saveScore(2);
       
         Ad.ShowInterstitial();
@@ -608,9 +588,8 @@ public class GamePlay : MonoBehaviour
         if (GameStart == false)
             return;
         GameStart = false;
-        tempObj = new[] { 1 };
         lastUi = 1;
-        SetActiveItem(tempObj);
+        SetActiveItem(new[] { 1 });
         saveScore(2);
         
         Ad.ShowInterstitial();
