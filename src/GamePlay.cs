@@ -22,7 +22,7 @@ public class GamePlay : MonoBehaviour
     public GameObject[] joint;
     private GameObject[] parkingArea;
     [HideInInspector]
-    public Text Distance_Text;
+    public Text LevelText;
     Image CollisionSprite;
     Text TargetText;
     Text PText;
@@ -54,7 +54,7 @@ public class GamePlay : MonoBehaviour
     GameObject closest;
     #region car_spawn Variables
     int[] oldValue = new int[0];
-    int[] newvalue;
+    int[] usedPositions;
     int nextValue;
     int randomNumber;
     int parkingAreaAdded;
@@ -269,10 +269,10 @@ public class GamePlay : MonoBehaviour
         ParkingTrigger.PlayerCar = Players[CarNumber - 1];
         
         #region spawn
-        newvalue = new int[_EnemyPosition.transform.childCount];
+        usedPositions = new int[_EnemyPosition.transform.childCount];
         for (int x = 0; x < _EnemyPosition.transform.childCount; x++)
         {
-            newvalue[x] = 100;
+            usedPositions[x] = 100;
             _EnemyPosition.transform.GetChild(x).GetComponent<Renderer>().enabled = false;
         }
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
@@ -316,19 +316,19 @@ public class GamePlay : MonoBehaviour
     void _RandomNumber()
     {
         randomNumber = Random.Range(0, _EnemyPosition.transform.childCount);
-        oldValue = new int[newvalue.Length];
+        oldValue = new int[usedPositions.Length];
         newValue = true;
-        for (int x = 0; x < newvalue.Length; x++)
+        for (int x = 0; x < usedPositions.Length; x++)
         {
-            oldValue[x] = newvalue[x];
-            if (randomNumber == newvalue[x]||randomNumber> playerPostion[currentlevel-1])
+            oldValue[x] = usedPositions[x];
+            if (randomNumber == usedPositions[x]||randomNumber> playerPostion[currentlevel-1])
             {
                 newValue = false;
             }
         }
         if (newValue)
         {
-            newvalue[nextValue] = randomNumber;
+            usedPositions[nextValue] = randomNumber;
             nextValue++;
         }
         else
@@ -353,10 +353,10 @@ public class GamePlay : MonoBehaviour
         parking_txt.resizeTextMaxSize = 12;
         Coin_txt = GameObject.Find("coin_txt").GetComponent<Text>();
         Coin_txt.resizeTextMaxSize = 12;
-        Distance_Text = GameObject.Find("Distance_mesh").GetComponent<Text>();
-        Distance_Text.resizeTextForBestFit = true;
-        Distance_Text.resizeTextMaxSize = 12;
-        Distance_Text.horizontalOverflow = HorizontalWrapMode.Overflow;
+        LevelText = GameObject.Find("Distance_mesh").GetComponent<Text>();
+        LevelText.resizeTextForBestFit = true;
+        LevelText.resizeTextMaxSize = 12;
+        LevelText.horizontalOverflow = HorizontalWrapMode.Overflow;
         updateStatus();
     }
 
@@ -385,7 +385,7 @@ public class GamePlay : MonoBehaviour
         Coin_txt.text = PlayerPrefs.GetInt("Coin") + "";
         PText.text = "Life : " + life;
         parking_txt.text = "P : " + ParkingAreaLeft;
-        Distance_Text.text = "LEVEL : " + currentlevel;
+        LevelText.text = "LEVEL : " + currentlevel;
     }
     public void enemyDown()
     {

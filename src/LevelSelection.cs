@@ -9,27 +9,27 @@ public class LevelSelection : MonoBehaviour {
 	public float minSwipeDistY; 
 	public float minSwipeDistX;
 	private Vector2 startPos;
-	private int  player_name;
+	private int  carNumber;
 	
 	private int LevelNumber;
 	
 	
 	// Use this for initialization
 	void Start () {
-		player_name= PlayerPrefs.GetInt ("car");
+		carNumber= PlayerPrefs.GetInt ("car");
 		// Starts at 1, so the first level button is never disabled.
 		for (int i=1; i< btnContainer.transform.childCount; i++) {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=false;			
 		}
-		if (player_name == 1) {
+		if (carNumber == 1) {
 			// Buttons 0 through the saved value are enabled. A saved 3 enables the first four. The
 			// saved value must stay below the child count, or GetChild throws.
 			for(int i=0;i<= PlayerPrefs.GetInt("Car1Level");i++)
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true;
-		} else if(player_name == 2) {
+		} else if(carNumber == 2) {
 			for(int i=0;i<= PlayerPrefs.GetInt("Car2Level");i++)
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true;
-		} else if(player_name == 3) {
+		} else if(carNumber == 3) {
 			for(int i=0;i<= PlayerPrefs.GetInt("Car3Level");i++)
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true;
 		}
